@@ -1,0 +1,6 @@
+internal class InternalStub
+{
+    public InternalStub()
+    {
+    }
+}
