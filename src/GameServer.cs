@@ -65,7 +65,7 @@ public class GameServer : NetServer {
     }
 
     public override string SERVER {
-        get {return "http://server.example/http_server/serverSalta.php";
+        get {return Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://server.example/http_server/serverSalta.php";
         }
     }
 

@@ -19,7 +19,7 @@ public class SaveGame : Model
     private const string Key_SaveGame_Top                   = "sg7_";
 
     private const string PRIVATE_KEY =
-        "<RSAKeyValue><Modulus>MODULUS_PLACEHOLDER</Modulus><Exponent>EXPONENT_PLACEHOLDER</Exponent><P>P_PLACEHOLDER</P><Q>Q_PLACEHOLDER</Q><DP>DP_PLACEHOLDER</DP><DQ>DQ_PLACEHOLDER</DQ><InverseQ>INVERSEQ_PLACEHOLDER</InverseQ><D>D_PLACEHOLDER</D></RSAKeyValue>";
+        "<RSAKeyValue><Modulus>tyTtfw8lQ3XhcdPPcBLO5tqXUcVQknKkq/zlaq0ME2LxIxTM8Y6SAfOn/Bus1yXYbN6Xg2bYtvIU1KrjNFLd5ga1UnE+0zynDSBESAgY6UNvEqeBUhLJBZGuHi96oN89vSI866C6q+lp5gjILxcy8AGkQ2lhbl7GvZhZl62692M=</Modulus><Exponent>AQAB</Exponent><P>35dSp/lzpw6ig075sEIbNRhX0I5MFppcNmeSwDfYsjWRxLT728045URlWbUOB3d3HSlXQup0nMzQDghLTqS+Iw==</P><Q>0bDDw5gHivs1gXvuWITStXCjBxYR131cA6oUysd/w9unYs8GHjxD2Q6l8/9elfQGLe70Miap7Bsem+sFbWJVwQ==</Q><DP>ccCM3sR8YFuDtoYxZcjcCrEty/75Gu7BRzR+ZqiC6Hd0h70D/Zl0/r9DSNZiIs5WnVFxAaxCU5unpdv2ZDZQPQ==</DP><DQ>FTxOhwdldCi+oW9YkvRYlnFiwTv18JnMcL6Pvn13rfEXwYTvvK4jvN6j5dLt1EfTPGGfr1iFCtkwP2AMu6giwQ==</DQ><InverseQ>tbdpck/gpsVrOsGRpOCQIx8S3kniw9f5MjjNGEoo0Pj6alJHvCzhIXcXuwLx7AMJ4roIvuaTYx2XHlePXpAYIw==</InverseQ><D>TR1cbxKmgxhAnBgukScqPWQvMPwfJ/rjwZNT2i4RFpyjojzg6pk4e1/oDKxug4zo6zZyn56Pg8C86qslzeNSkREzVIGjcp3Ngg4WdkhgcbAF+mLIy3gju8g3FnG9g0jduJi6gY9xrcW78s+wy0NRqsiYeQhDRMpt7b3ODPM65oE=</D></RSAKeyValue>";
 														
 	private Dictionary<int, int>	  _gameData_points      = null;
     private Dictionary<int, float>    _gameData_time        = null;

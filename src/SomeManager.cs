@@ -39,8 +39,6 @@ public class SomeManager : MonoBehaviour
 		
 		// More than one controller on the same model...
 		MVC.debug = false;
-		// Both controllers cast _manager to another example type, so with this manager those casts
-		// throw InvalidCastException in StartController.
 		MVC.Init(c_some, _mSome, this);
 		// Every change of the shared model notifies both views.
 		MVC.Init(c_NguiSome, _mSome, this);

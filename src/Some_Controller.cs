@@ -27,9 +27,6 @@ using UnityEngine;
 ///</example>
 public class Some_Controller : Controller
 {
-	/// <summary>
-	/// The cast in StartController requires an Example5 manager.
-	/// </summary>
 	private Example5 _someManager; //Used for pass params between class, if you need control the class Game is better to make a static class...
 	private Some_View _vSome; // view of the Model
 	private Some_Model _mSome; // Model
@@ -38,8 +35,7 @@ public class Some_Controller : Controller
 	{
 		Debug.Log("### Some_Controller StartController");
 		
-		// Explicit casts throw if MVC.Init got a different manager, model or view type.
-		_someManager = (Example5)_manager;
+		_someManager = _manager as Example5;
 		_mSome = (Some_Model)_model;
 		_vSome = (Some_View)view;
 		

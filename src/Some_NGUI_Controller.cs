@@ -35,10 +35,6 @@ using UnityEngine;
 ///</example>
 public class Some_NGUI_Controller : Controller
 {
-	/// <summary>
-	/// The cast in StartController requires an Example4 manager, so this controller cannot be used
-	/// under SomeManager.
-	/// </summary>
 	private Example4 _someManager; //Used for pass params between class, if you need control the class Game is better to make a static class...
 	
 	private Some_NGUI_View _vnSome; // view of the Model
@@ -49,8 +45,7 @@ public class Some_NGUI_Controller : Controller
 	{
 		Debug.Log("### Some_NGUI_Controller StartController");
 		
-		// The casts throw if the manager, model or view is of another type.
-		_someManager = (Example4)_manager;
+		_someManager = _manager as Example4;
 		_mSome = (Some_Model)_model;
 		_vnSome = (Some_NGUI_View)view;
 		

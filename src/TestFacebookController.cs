@@ -23,9 +23,7 @@ public class TestFacebookController : MonoBehaviour
 		Debug.Log("@@@TFB : Start");
 		FacebookController.Event_Init		        += onInit;
 		FacebookController.Event_Login 		        += onLogin;
-		// onLoginError is subscribed to the write-error event, so on a write error both
-		// onLoginError and onLoginWriteError run.
-		FacebookController.Event_LoginWriteError 	+= onLoginError;
+		FacebookController.Event_LoginError 	+= onLoginError;
 		FacebookController.Event_LoginWrite 	    += onLoginWrite;
 		FacebookController.Event_LoginWriteError 	+= onLoginWriteError;
 		FacebookController.Event_Permissions        += onPermissions;
