@@ -98,7 +98,7 @@ public class CameraFade : MonoBehaviour
             // fade out/in the alpha value using a direction, a speed and Time.deltatime to convert the operation to seconds
 			if ((fadeDirection == -1 && currentAlpha > targetAlpha) || (fadeDirection == 1 && currentAlpha < targetAlpha)) {
 				currentAlpha += (fadeDirection * alphaDifference) * (Time.deltaTime/currentDuration);
-			 	currentAlpha = Mathf.Clamp01 (currentAlpha);
+			 	currentAlpha = Mathf.Clamp01 (fadeDirection == -1 ? Mathf.Clamp (currentAlpha, targetAlpha, 1) : Mathf.Clamp (currentAlpha, 0, targetAlpha));
  			}
 			
 			// only draw the texture when the alpha value is greater than 0

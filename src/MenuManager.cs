@@ -26,9 +26,10 @@ public class MenuManager : MonoBehaviour {
 		Show (menuStart);
 	}
 
+	// Hides every other menu: the menus' own starts leave their panels as the scene made them.
 	private void Show (NGUI_ControllerView menu) {
 		foreach (NGUI_ControllerView m in new NGUI_ControllerView[] { menuLoading, menuStart, menuPlay, menuLevelPlay, menuOptions }) {
-			if (m != menu && m.isVisible) {
+			if (m != menu) {
 				m.isVisible = false;
 			}
 		}

@@ -368,7 +368,7 @@ public class TestNetwork1 : MonoBehaviour {
 			string name = data[0].ToString();
 			string txtString1 = data1[0].ToString();
 			int intString1 = int.Parse (data1[1].ToString());
-			
+			UnityEngine.Debug.Log("txtMsgParam:" + txtMsgParam + " intParam:" + intParam + " name:" + name + " txtString1:" + txtString1 + " intString1:" + intString1);
         }   
 	}		
 
@@ -449,9 +449,10 @@ public class TestNetwork1 : MonoBehaviour {
 				rData = (ArrayList)(netResult.data["mData"]);
 			}
 			
-			// Fields 0 to 13 by position; the state is parsed as a number here, while NetGame
-			// stores it as a string.
+			// Fields 0 to 13 by position once both players' loses (4 and 6) are dropped; the state
+			// is parsed as a number here, while NetGame stores it as a string.
 			ArrayList data = (ArrayList) rData[0];
+			data.RemoveAt(6); data.RemoveAt(4);
 			
 			int game_id  = int.Parse (data[0].ToString());
 

@@ -1,6 +1,8 @@
 // Shared by the tests: loads a scene through the player's scene code with its own PlayerPrefs file.
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +20,19 @@ public static class Play
 	{
 		Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", prefs ?? NewPrefs());
 		Engine.LoadScene(() => typeof(Scenes).GetMethod(name).Invoke(null, null));
+	}
+
+	// Starts the stand-in game server on a free port of 127.0.0.1 and points GameServer.SERVER at it.
+	public static StandInServer.Server Server(string version = "1")
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		StandInServer.Server server = new StandInServer.Server(port, version);
+		server.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/http_server/serverSalta.php");
+		return server;
 	}
 
 	public static bool Logged(string text)

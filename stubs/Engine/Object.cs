@@ -114,7 +114,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (Component c in components.ToArray())
 			{
-				received |= Engine.SendMessageTo(c, methodName, value);
+				if (c is MonoBehaviour) received |= Engine.SendMessageTo(c, methodName, value);
 			}
 			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}

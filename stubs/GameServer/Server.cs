@@ -86,31 +86,14 @@ namespace StandInServer
 			}
 		}
 
-		// Reads an url-encoded or multipart form.
+		// Reads the url-encoded form that the engine's WWW posts.
 		static Dictionary<string, string> ReadForm(HttpListenerRequest request)
 		{
-			string body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
-			string type = request.ContentType ?? "";
 			Dictionary<string, string> form = new Dictionary<string, string>();
-			if (type.StartsWith("multipart/"))
+			foreach (string pair in new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd().Split('&', StringSplitOptions.RemoveEmptyEntries))
 			{
-				string boundary = "--" + type.Substring(type.IndexOf("boundary=") + 9).Split(';')[0].Trim('"');
-				foreach (string part in body.Split(boundary))
-				{
-					int name = part.IndexOf("name=") + 5, data = part.IndexOf("\r\n\r\n") + 4;
-					if (name < 5 || data < 4)
-						continue;
-					string key = part.Substring(name).Split(';', '\r')[0].Trim('"');
-					form[key] = part.Substring(data, part.Length - data - 2);
-				}
-			}
-			else
-			{
-				foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
-				{
-					string[] kv = pair.Split('=', 2);
-					form[WebUtility.UrlDecode(kv[0])] = kv.Length > 1 ? WebUtility.UrlDecode(kv[1]) : "";
-				}
+				string[] kv = pair.Split('=', 2);
+				form[WebUtility.UrlDecode(kv[0])] = kv.Length > 1 ? WebUtility.UrlDecode(kv[1]) : "";
 			}
 			return form;
 		}
@@ -212,7 +195,7 @@ namespace StandInServer
 					g.state = 2;
 					g.date = now;
 					o = _players[g.players[3 - t]];
-					rows.Add(Row(g.id, Rank(me), me.wins, me.loses, Rank(o), o.wins, o.loses, g.turn, g.winner, g.wins[1], g.wins[2], g.results[1], g.results[2], Date(g.date), g.level, g.state));
+					rows.Add(Row(g.id, Rank(me), Rank(o), me.wins, me.loses, o.wins, o.loses, g.turn, g.winner, g.wins[1], g.wins[2], g.results[1], g.results[2], Date(g.date), g.level, g.state));
 					break;
 				case "SetGame2":
 					g = MyTurn(me, call[1], 2);
