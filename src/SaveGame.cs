@@ -64,6 +64,7 @@ public class SaveGame : Model
             PlayerPrefs.DeleteKey(Key_SaveGame_Stars + i);
             PlayerPrefs.DeleteKey(Key_SaveGame_Date + i);
             PlayerPrefs.DeleteKey(Key_SaveGame_Result + i);
+            PlayerPrefs.DeleteKey(Key_SaveGame_Top + i);
         }
     }
    
@@ -97,6 +98,7 @@ public class SaveGame : Model
 
         if (!acGranted)
         {
+            ResetAllData(); // another device's levels would read back once stamped
             PlayerPrefs.SetString(Key_Device_id, Encrypt(nameValidation));
         }
 

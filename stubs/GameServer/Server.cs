@@ -79,10 +79,14 @@ namespace StandInServer
 				try { reply = Answer(ReadForm(context.Request)); }
 				catch (Exception e) { reply = "ERROR " + e.GetType().Name; }
 				byte[] bytes = Encoding.UTF8.GetBytes(reply);
-				context.Response.ContentType = "text/plain; charset=utf-8";
-				context.Response.ContentLength64 = bytes.Length;
-				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-				context.Response.Close();
+				try
+				{
+					context.Response.ContentType = "text/plain; charset=utf-8";
+					context.Response.ContentLength64 = bytes.Length;
+					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+					context.Response.Close();
+				}
+				catch (Exception) { } // stopped, or the client went away, while answering
 			}
 		}
 
