@@ -451,10 +451,10 @@ public class GameServer : NetServer {
         {
             if (_debug == true){Debug.LogError(" LoadGames Error " + netResult.error);}
         }
-        else if (netResult.data != null)
+        else
         {
             ArrayList mData = new ArrayList();
-            if (netResult.data.ContainsKey("mData") == true)
+            if (netResult.data != null && netResult.data.ContainsKey("mData") == true)
             {
                 mData = (ArrayList)netResult.data["mData"];
             }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -25,19 +24,11 @@ public class FacebookTests
 		Environment.SetEnvironmentVariable("FACEBOOK_ACCOUNT", path);
 	}
 
-	// Loads a scene as a fresh run would: the static events lose the subscribers of earlier scenes (callers never leave them).
-	static void Load(string scene, string prefs = null)
-	{
-		foreach (FieldInfo f in typeof(FacebookController).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			if (f.FieldType == typeof(Action)) f.SetValue(null, null);
-		Play.Scene(scene, prefs);
-	}
-
 	// The test screen, logged in with that account.
 	static void LoggedIn(string account, string prefs = null)
 	{
 		Account(account);
-		Load("TestFacebookController", prefs);
+		Play.Scene("TestFacebookController", prefs);
 		Assert.True(Engine.Click("Login"));
 		Engine.Step();
 	}
@@ -59,7 +50,7 @@ public class FacebookTests
 	public void LoginShowsTheUserAndItsFriends()
 	{
 		Account(Ana());
-		Load("TestFacebookController");
+		Play.Scene("TestFacebookController");
 		Engine.Step();
 		Assert.True(Play.Logged("@@@TFB : onInit IsLoggedIn:False"));
 		OnScreen(true, "[Login]");
@@ -78,7 +69,7 @@ public class FacebookTests
 	public void LoginWithoutAccountFailsAndOffersLoginAgain()
 	{
 		Account(null);
-		Load("TestFacebookController");
+		Play.Scene("TestFacebookController");
 		Assert.True(Engine.Click("Login"));
 		Engine.Step();
 		Assert.True(Play.Logged("@@@TFB : onLoginError"));
@@ -180,7 +171,7 @@ public class FacebookTests
 	static Menu_Start Title(string account)
 	{
 		Account(account);
-		Load("Menu");
+		Play.Scene("Menu");
 		Assert.True(Engine.RunUntil(() => GameManager.getInstance().gameServer != null && GameManager.getInstance().gameServer.isInit, 5));
 		Menu_Start start = GameObject.Find("Menu_Start").GetComponent<Menu_Start>();
 		Assert.Equal("Facebook", start.facebookLabel.text);

@@ -1,17 +1,10 @@
 using System;
 using System.Collections;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class NetworkTests : IDisposable
+public class NetworkTests
 {
-	// The game's GameServers never leave FacebookController.Event_Friends: drop those of this test's scenes.
-	public void Dispose()
-	{
-		typeof(FacebookController).GetField("Event_Friends", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-	}
-
 	static bool Shows(string text)
 	{
 		return Engine.RunUntil(() => Engine.Screen().Contains(text), 5);
@@ -163,9 +156,10 @@ public class NetworkTests : IDisposable
 		{
 			Menu(Play.NewPrefs());
 			Engine.Click("MultiPlayer");
+			Assert.True(Shows("Games: 0"));
 			Engine.Click("New Random Game");
 			Assert.True(Engine.RunUntil(() => Play.Logged("OnNewRandomPlayerSeeked succesFalse 0"), 5));
-			Assert.True(Shows("[New Random Game]"));
+			Assert.True(Shows("Games: 0"));
 		}
 	}
 

@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,8 +17,16 @@ public static class Play
 		return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 	}
 
+	// Loads a scene as a fresh run would: the game's static events lose the subscribers of earlier scenes (the game never leaves them).
 	public static void Scene(string name, string prefs = null)
 	{
+		foreach (Type t in typeof(GameManager).Assembly.GetTypes())
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+			}
+		}
 		Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", prefs ?? NewPrefs());
 		Engine.LoadScene(() => typeof(Scenes).GetMethod(name).Invoke(null, null));
 	}
