@@ -141,8 +141,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class { return _gameObject.GetComponent<T>(); }
 
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -170,8 +168,6 @@ namespace UnityEngine
 			get { return _parent == null ? localPosition : _parent.position + localPosition; }
 			set { localPosition = _parent == null ? value : value - _parent.position; }
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
@@ -201,7 +197,5 @@ namespace UnityEngine
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }
