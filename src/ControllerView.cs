@@ -57,9 +57,12 @@ public class ControllerView:MonoBehaviour
 	
 	private bool _isEnable;
 	
+	private bool _isPending;
+	
 	void OnEnable()
 	{
 		_isEnable = true;
+		_isPending = false;
 	}
 	void OnDisable()
 	{
@@ -155,7 +158,7 @@ public class ControllerView:MonoBehaviour
 	
 	/// <summary>
 	/// Model events are dropped while the component is disabled or hidden. With a 0.5 s window, a
-	/// change at 10.2 s after one drawn at 10.0 s is skipped and not redrawn later.
+	/// change at 10.2 s after one drawn at 10.0 s is drawn at 10.5 s.
 	/// </summary>
 	protected void UpdateViewListener()
 	{
@@ -171,7 +174,22 @@ public class ControllerView:MonoBehaviour
 					_time = Time.time;
 					UpdateView();
 				}
+				else if (!_isPending)
+				{
+					_isPending = true;
+					Invoke("UpdatePendingView", _time+_preventUpdateViewTime-Time.time);
+				}
 			}	
+		}
+	}
+	
+	void UpdatePendingView()
+	{
+		_isPending = false;
+		if (_isEnable && _isVisible)
+		{
+			_time = Time.time;
+			UpdateView();
 		}
 	}
 	

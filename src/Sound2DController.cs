@@ -180,12 +180,12 @@ public class Sound2DController : MonoBehaviour
 		if (_indexChanel >= chanels.Length)
 			_indexChanel = 0;
 		chanels[_indexChanel].clip = audios[indexAudio].file;
+		chanels[_indexChanel].volume = soundVolumen;
 		chanels[_indexChanel].Play();
 	}
 
 	public void SetVol(int vol){
 		
-		// soundVolumen is not applied to the channels here.
 		soundVolumen = vol;
 		
 	}

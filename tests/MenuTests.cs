@@ -137,6 +137,42 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
+	public void AQuickSwitchOfLevelsShowsTheRivalOfTheLevelOnScreen()
+	{
+		using (Play.Server())
+		{
+			Environment.SetEnvironmentVariable("GAME_DEVICE_ID", "rival");
+			try
+			{
+				Play.Scene("Menu");
+				GameManager game = GameManager.getInstance();
+				Assert.True(Engine.RunUntil(() => game.gameServer != null && game.gameServer.isInit, 10f));
+				for (int n = 1; n <= 2; n++)
+				{
+					LevelData level = game.gameData.GetLevelData(n);
+					level.currentScore = 60 + 80 * (n - 1);
+					level.Save();
+					Assert.True(Engine.RunUntil(() => !level.isLoading, 10f));
+				}
+			}
+			finally { Environment.SetEnvironmentVariable("GAME_DEVICE_ID", null); }
+
+			Play.Scene("Menu", Saved(Play.NewPrefs(), 1, 50, 1, 2, 130, 2));
+			Engine.Run(1f);
+			Press("PlayButton");
+			Engine.Send("Level_2", "OnPlayLevel", null);
+			Engine.Run(0.2f);
+			Engine.Send("LevelBackButton", "OnClick", null);
+			Engine.Send("Level_1", "OnPlayLevel", null);
+			Engine.Run(2f);
+			Menu_LevelPlay screen = Menus.menuLevelPlay;
+			Assert.Equal("1 Easy", screen.gameTitleLabel.text);
+			Assert.Equal("Score 60", screen.beatScoreLabel.text);
+			Assert.Equal(1f, screen.beatScoreLabel.alpha);
+		}
+	}
+
+	[Fact]
 	public void LevelFiveOpensTheComingSoonAlertThatEachButtonCloses()
 	{
 		using (Play.Server())

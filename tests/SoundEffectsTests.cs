@@ -89,6 +89,12 @@ public class SoundEffectsTests
 		Assert.True(Source("Channel2").isPlaying);
 		Assert.False(sound.Play("nothing", 1f));
 		Assert.True(Play.Logged("ERROR: ((.))Sound2DController->SoundController:No audio %nothing%"));
+		Engine.Send("Sound2DController", "SetVol", "0");
+		sound.Play("step");
+		Assert.Equal(0f, Source("Channel1").volume);
+		sound.SetVol(1);
+		sound.Play("step");
+		Assert.Equal(1f, Source("Channel2").volume);
 	}
 
 	[Fact]
