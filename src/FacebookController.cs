@@ -149,6 +149,7 @@ public class FacebookController : MonoBehaviour
 		user = new FacebookUser(Json.Deserialize(result.Text) as Dictionary<string, object>);
 		isUserDataLoaded = true;
 		debugTxt = "User " + user.id;
+		LoadPicture(user);
 		FB.API("/me/permissions", OnPermissions);
 	}
 
@@ -179,6 +180,7 @@ public class FacebookController : MonoBehaviour
 			FacebookUser f = new FacebookUser(o as Dictionary<string, object>);
 			friendsList.Add(f);
 			ids.Add(f.id);
+			LoadPicture(f);
 		}
 		friendsCount = friendsList.Count;
 		friendsListString = string.Join(",", ids.ToArray());
@@ -201,6 +203,13 @@ public class FacebookController : MonoBehaviour
 		isRequestSend = result.Error == null;
 		debugTxt = isRequestSend ? "Request sent" : "Request error: " + result.Error;
 		if (callback != null) callback(isRequestSend);
+	}
+
+	private static void LoadPicture(FacebookUser u)
+	{
+		FB.API("/" + u.id + "/picture", delegate(FBResult result) {
+			if (result.Error == null) u.texture = result.Texture;
+		});
 	}
 
 	private static List<object> Data(FBResult result)

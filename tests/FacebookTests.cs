@@ -59,8 +59,9 @@ public class FacebookTests
 		OnScreen(true, "userId:1001", "isLoginWritePermissions:False", "userName: ana", "gender: FEMALE", "name: Ana  Ruiz",
 			"locale: es_ES", "ageRange: (18.00, 21.00)", "link: https://facebook.example/ana", "timeZone: 1",
 			"updatedTime: " + new DateTime(2014, 5, 2, 10, 20, 30), "device Android Nexus 5", "isLiked:False",
-			"FRIENDS 2", "[texture userDefault]", "bob 1002", "Location: en_US", "gender: MALE", "installed: True", "device iOS iPhone",
-			"eva 1003", "Location: fr_FR", "installed: False");
+			"[texture 1001]", "FRIENDS 2", "[texture 1002]", "bob 1002", "Location: en_US", "gender: MALE", "installed: True", "device iOS iPhone",
+			"[texture 1003]", "eva 1003", "Location: fr_FR", "installed: False");
+		OnScreen(false, "[no texture]", "[texture userDefault]");
 		Assert.True(Play.Logged("@@@TFB : onPermissions isLoginWritePermissions:False"));
 		Assert.True(Play.Logged("@@@TFB : onFriends"));
 	}

@@ -6,7 +6,8 @@
 //    "friends": [{"id": "1002", "username": "bob", "installed": false}]}
 // "permissions" maps each permission to 1 (granted) or 0; "grant_publish" says whether asking for
 // publish_actions is granted. No account file: logging in fails as a cancelled login. No session
-// outlives Init.
+// outlives Init. A picture query (/ID/picture) for the user or one of its friends answers a blank
+// placeholder texture named after that id (there is no art); any other id is an error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,18 +18,20 @@ namespace Facebook
 {
 	public delegate void FacebookDelegate(FBResult result);
 
-	/// <summary>The answer to a call: Text (JSON) on success, else Error (Cancelled when the user declined).</summary>
+	/// <summary>The answer to a call: Text (JSON) or Texture (a picture) on success, else Error (Cancelled when the user declined).</summary>
 	public class FBResult
 	{
 		public readonly string Text;
 		public readonly string Error;
 		public readonly bool Cancelled;
+		public readonly Texture2D Texture;
 
-		public FBResult(string text, string error, bool cancelled = false)
+		public FBResult(string text, string error, bool cancelled = false, Texture2D texture = null)
 		{
 			Text = text;
 			Error = error;
 			Cancelled = cancelled;
+			Texture = texture;
 		}
 	}
 
@@ -78,7 +81,7 @@ namespace Facebook
 			_account = null;
 		}
 
-		/// <summary>Graph queries: /me (the user), /me/permissions and /me/friends (as {"data": [...]}).</summary>
+		/// <summary>Graph queries: /me (the user), /me/permissions and /me/friends (as {"data": [...]}), /ID/picture (a texture).</summary>
 		public static void API(string query, FacebookDelegate callback)
 		{
 			if (!IsLoggedIn)
@@ -89,6 +92,8 @@ namespace Facebook
 				callback(new FBResult("{\"data\":[" + _account["permissions"].ToJsonString() + "]}", null));
 			else if (query == "/me/friends")
 				callback(new FBResult("{\"data\":" + (_account["friends"] == null ? "[]" : _account["friends"].ToJsonString()) + "}", null));
+			else if (query.EndsWith("/picture") && Known(query.Substring(1, query.Length - 9)))
+				callback(new FBResult(null, null, false, new Texture2D(50, 50) { name = query.Substring(1, query.Length - 9) }));
 			else
 				callback(new FBResult(null, "unknown query " + query));
 		}
@@ -121,6 +126,15 @@ namespace Facebook
 			}
 			string id = Record("FB app request from " + UserId + " to " + string.Join(",", to) + ": " + message + (title == null ? "" : " (" + title + ")"));
 			callback(new FBResult("{\"request\":\"" + id + "\",\"to\":[\"" + string.Join("\",\"", to) + "\"]}", null));
+		}
+
+		// The user or one of its friends.
+		static bool Known(string id)
+		{
+			if (id == UserId) return true;
+			foreach (JsonNode f in (_account["friends"] ?? new JsonArray()).AsArray())
+				if ((string)f["id"] == id) return true;
+			return false;
 		}
 
 		static string Record(string line)
