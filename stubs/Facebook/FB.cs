@@ -84,6 +84,7 @@ namespace Facebook
 		/// <summary>Graph queries: /me (the user), /me/permissions and /me/friends (as {"data": [...]}), /ID/picture (a texture).</summary>
 		public static void API(string query, FacebookDelegate callback)
 		{
+			string pictureOf = query.EndsWith("/picture") ? query.Substring(1, query.Length - 9) : null;
 			if (!IsLoggedIn)
 				callback(new FBResult(null, "not logged in"));
 			else if (query == "/me")
@@ -92,8 +93,8 @@ namespace Facebook
 				callback(new FBResult("{\"data\":[" + _account["permissions"].ToJsonString() + "]}", null));
 			else if (query == "/me/friends")
 				callback(new FBResult("{\"data\":" + (_account["friends"] == null ? "[]" : _account["friends"].ToJsonString()) + "}", null));
-			else if (query.EndsWith("/picture") && Known(query.Substring(1, query.Length - 9)))
-				callback(new FBResult(null, null, false, new Texture2D(50, 50) { name = query.Substring(1, query.Length - 9) }));
+			else if (pictureOf != null && Known(pictureOf))
+				callback(new FBResult(null, null, false, new Texture2D(50, 50) { name = pictureOf }));
 			else
 				callback(new FBResult(null, "unknown query " + query));
 		}
@@ -113,12 +114,7 @@ namespace Facebook
 		public static void AppRequest(string message, string[] to, string title, FacebookDelegate callback)
 		{
 			if (to == null && IsLoggedIn)
-			{
-				List<string> ids = new List<string>();
-				foreach (JsonNode f in (_account["friends"] ?? new JsonArray()).AsArray())
-					ids.Add((string)f["id"]);
-				to = ids.ToArray();
-			}
+				to = FriendIds().ToArray();
 			if (!IsLoggedIn || to.Length == 0)
 			{
 				callback(new FBResult(null, IsLoggedIn ? "no recipients" : "not logged in"));
@@ -131,10 +127,15 @@ namespace Facebook
 		// The user or one of its friends.
 		static bool Known(string id)
 		{
-			if (id == UserId) return true;
+			return id == UserId || FriendIds().Contains(id);
+		}
+
+		static List<string> FriendIds()
+		{
+			List<string> ids = new List<string>();
 			foreach (JsonNode f in (_account["friends"] ?? new JsonArray()).AsArray())
-				if ((string)f["id"] == id) return true;
-			return false;
+				ids.Add((string)f["id"]);
+			return ids;
 		}
 
 		static string Record(string line)
