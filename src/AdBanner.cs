@@ -222,6 +222,7 @@ public class AdBanner : MonoBehaviour {
 
 
 		if (_firstTime) {
+						_firstTime = false;
 						StartCoroutine (LoadAds (MyInitialAddTime));		
 		
 		} else {
@@ -239,7 +240,7 @@ public class AdBanner : MonoBehaviour {
 					}
 				}
 		}
-		_myAddId = Random.Range(0,_link.Length-1);
+		_myAddId = Random.Range(0,_link.Length);
 		addSprite.sprite2D = sprite[_myAddId];
 		_showBanner = true;
 #if UNITY_ANDROID

@@ -91,12 +91,12 @@ public class CameraFade : MonoBehaviour
 		
 		
 		/// <summary>
-		/// OnGUI can run several times per frame, so each call steps the fade by a full deltaTime
-		/// and the fade may finish early.
+		/// OnGUI can run several times per frame, so the fade steps by deltaTime on the repaint
+		/// call alone.
 		/// </summary>
 		public void OnGUI (){
             // fade out/in the alpha value using a direction, a speed and Time.deltatime to convert the operation to seconds
-			if ((fadeDirection == -1 && currentAlpha > targetAlpha) || (fadeDirection == 1 && currentAlpha < targetAlpha)) {
+			if (Event.current.type == EventType.Repaint && ((fadeDirection == -1 && currentAlpha > targetAlpha) || (fadeDirection == 1 && currentAlpha < targetAlpha))) {
 				currentAlpha += (fadeDirection * alphaDifference) * (Time.deltaTime/currentDuration);
 			 	currentAlpha = Mathf.Clamp01 (fadeDirection == -1 ? Mathf.Clamp (currentAlpha, targetAlpha, 1) : Mathf.Clamp (currentAlpha, 0, targetAlpha));
  			}
@@ -107,8 +107,8 @@ public class CameraFade : MonoBehaviour
 				GUI.color = alphaColor;
 				GUI.depth = guiDepth;
 				// The rectangle is drawn 20 pixels larger than the screen so it covers the whole
-				// screen.
-				GUI.DrawTextureWithTexCoords(new Rect(0, 0, Screen.width+20, Screen.height+20), fadeTexture, new Rect(0,0,Screen.width+20, Screen.height+20));
+				// screen; the texture is drawn once over it.
+				GUI.DrawTextureWithTexCoords(new Rect(0, 0, Screen.width+20, Screen.height+20), fadeTexture, new Rect(0,0,1,1));
 			}
 		}
 		

@@ -27,6 +27,7 @@ public class CameraTexture : MonoBehaviour {
 	
 	public void Reset (){
 		_num = 0;
+		_ypos = _height;
 		_time = 1;
 		myGuiTexture.pixelInset = new Rect(_x,_ypos,_width,-_height);
 	}

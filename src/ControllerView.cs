@@ -68,26 +68,29 @@ public class ControllerView:MonoBehaviour
 	{
 		_isEnable = false;
 	}
+	// A destroyed view stops listening to a model that lives on.
+	protected virtual void OnDestroy()
+	{
+		if (_model != null)
+		{
+			_model.Event_Changed -= this.UpdateViewListener;
+		}
+	}
 
 	
 	public void Init(UnityEngine.Object manager, Model model, float preventUpdateViewTime)
 	{
 		_preventUpdateViewTime = preventUpdateViewTime;
 		_manager = manager;
-		_model = model;
 		_time = 0;
 		if (MVC.debug)
 		{
-			// model.GetType is called before the null check below, so a null model throws here
-			// when debug is on.
-			Debug.Log("@@@ControllerView."+this.name+".Init("+manager.name+") m:"+model.GetType()+"");
+			Debug.Log("@@@ControllerView."+this.name+".Init("+(manager == null ? "null" : manager.name)+") m:"+(model == null ? "null" : model.GetType().ToString())+"");
 		}
 		 
 		_isVisible = visibleOnAwake;
 		
-		// _model was already overwritten above, so this unsubscribes the new model and then
-		// resubscribes it, which avoids a double subscription when Init is called again with the
-		// same model.
+		// A reinitialised view stops listening to its previous model.
 		if (_model != null)
 		{
 			_model.Event_Changed -= this.UpdateViewListener;

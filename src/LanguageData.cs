@@ -25,9 +25,7 @@ public class LanguageData
 	/// </summary> 
 	public static void LoadLanguage(TextAsset  languageTxt)
 	{
-		// Splitting only on '\n' leaves a trailing '\r' on values from files with CRLF line
-		// endings.
-		string[] lines = languageTxt.text.Split('\n');	
+		string[] lines = languageTxt.text.Split('\r', '\n');	
 			
 		// create language set
 		_languageData = new Dictionary<string, string>();

@@ -210,7 +210,7 @@ public class LevelData : Model {
 				_currentTop = _beatPlayer.top;
 				_beatPlayer = null;
 				foreach (BeatPlayer bPlayer in _beatPlayers) {
-					if (bPlayer.score > _currentScore) {
+					if (bPlayer.id != _gameManager.gameServer.player.id && bPlayer.score > _currentScore) {
 						_beatPlayer = bPlayer;
 						break;
 					}

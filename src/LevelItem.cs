@@ -36,6 +36,11 @@ public class LevelItem : NGUI_ControllerView {
         UpdateView ();
     }
 
+    protected override void OnDestroy () {
+        base.OnDestroy ();
+        LanguageData.Event_Changed -= UpdateView;
+    }
+
     public void UpdateViewLevelItem () {
         UpdateView ();
     }

@@ -101,6 +101,13 @@ public class Menu_LevelPlay : NGUI_ControllerView {
 		TweenAlpha.Begin (panel.gameObject, DURATION, 1f);
 	}
 
+	protected override void OnDestroy () {
+		base.OnDestroy ();
+		if (_mLevel != null) {
+			_mLevel.Event_Changed -= UpdateViewListener;
+		}
+	}
+
 	protected override void UpdateView () {
 		// Numero nivel y titulo
 		gameTitleLabel.text = _mLevel.num.ToString () + " " + LanguageData.Get ("levelName" + _mLevel.num.ToString ());
@@ -183,13 +190,6 @@ public class Menu_LevelPlay : NGUI_ControllerView {
 					TweenAlpha.Begin (beatScoreLabel.gameObject, ALPHADURATION, 1f);
 					TweenAlpha.Begin (photoGuestSprite.gameObject, ALPHADURATION, 1f);
 				}
-				// Fecha fin y contador de tiempo
-				timeTitleLabel.text = LanguageData.Get ("challengeEndIn");
-				// Ticker ok
-				TweenAlpha.Begin (loadingSprite.gameObject, ALPHADURATION, 0f);
-				// Mostramos info
-				TweenAlpha.Begin (timeLabel.gameObject, ALPHADURATION, 1f);
-				TweenAlpha.Begin (timeTitleLabel.gameObject, ALPHADURATION, 1f);
 
 			} else if (beatNameLabel.alpha == 1f) {
 				beatNameLabel.alpha = 0f;
@@ -197,6 +197,13 @@ public class Menu_LevelPlay : NGUI_ControllerView {
 				beatScoreLabel.alpha = 0f;
 				photoGuestSprite.alpha = 0f;
 			}
+			// Fecha fin y contador de tiempo
+			timeTitleLabel.text = LanguageData.Get ("challengeEndIn");
+			// Ticker ok
+			TweenAlpha.Begin (loadingSprite.gameObject, ALPHADURATION, 0f);
+			// Mostramos info
+			TweenAlpha.Begin (timeLabel.gameObject, ALPHADURATION, 1f);
+			TweenAlpha.Begin (timeTitleLabel.gameObject, ALPHADURATION, 1f);
 		}
 
 		btnPlayNowLabel.text = LanguageData.Get ("PlayNow");

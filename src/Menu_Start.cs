@@ -27,6 +27,11 @@ public class Menu_Start : NGUI_ControllerView {
 		// Redraw once the game server has initialised, since the nickname depends on it.
 		GameServer.Event_INIT += OnGameServerInit;
 	}
+	protected override void OnDestroy () {
+		base.OnDestroy ();
+		FacebookController.Event_Login -= UpdateView;
+		GameServer.Event_INIT -= OnGameServerInit;
+	}
 	public void ForceUpdateView () {
 		UpdateView ();
 	}

@@ -63,7 +63,6 @@ public class NetController : MonoBehaviour
 	public int Init(NetServer netServer, FacebookUser fbUser, NetCall.ResultMethod resultMethod)
 	{
 		_netServer = netServer;
-		Reset ();
 		if (debug)
 			Debug.Log("NetController:init resultMethod:"+resultMethod);
 
@@ -73,11 +72,12 @@ public class NetController : MonoBehaviour
 				Debug.LogError("Netcontroller::init ya se esta intentado la conexion");
 			return -1;
 		}
+		Reset ();
 		_isConnect			= false;
 		
 		int idCall 			= _idCall++;
 
-		int rndId			= UnityEngine.Random.Range(0, totClientKeys);
+		int rndId			= UnityEngine.Random.Range(0, totClientKeys + 1);
 		string sendMsgM		= rndId.ToString();
 		if (fbUser != null)
 		{
@@ -112,7 +112,7 @@ public class NetController : MonoBehaviour
 	{
 
 		if (debug)
-			Debug.LogError("@@@ CallToServer "+msgC[0].ToString());
+			Debug.LogError("@@@ CallToServer "+(msgC == null || msgC.Count == 0 ? "" : msgC[0].ToString()));
 
 
 		int idCall 			= _idCall++;
@@ -157,7 +157,18 @@ public class NetController : MonoBehaviour
 		if (sendMsgC != null && sendMsgC.Length > 5) 
 		{
 			byte[] sendMsgCBytes 		= Encoding.UTF8.GetBytes( sendMsgC );
-			sendMsgCBytes 				= rsaServer.Encrypt(sendMsgCBytes, false);
+			try
+			{
+				sendMsgCBytes 			= rsaServer.Encrypt(sendMsgCBytes, false);
+			}
+			catch (CryptographicException e)
+			{
+				// One RSA block holds the whole call: a longer call is answered as an error.
+				NetResult nr 	= new NetResult(netCall);
+				nr.error 		= "CALL ERROR " + e.Message;
+				netCall.resultMethod ( nr );
+				return netCall;
+			}
 			sendMsgC  					= System.Convert.ToBase64String(sendMsgCBytes);
 		}
 		else

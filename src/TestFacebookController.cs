@@ -32,6 +32,17 @@ public class TestFacebookController : MonoBehaviour
 		fbController.Init();
 	}
 	
+	private void OnDestroy()
+	{
+		FacebookController.Event_Init		        -= onInit;
+		FacebookController.Event_Login 		        -= onLogin;
+		FacebookController.Event_LoginError 	-= onLoginError;
+		FacebookController.Event_LoginWrite 	    -= onLoginWrite;
+		FacebookController.Event_LoginWriteError 	-= onLoginWriteError;
+		FacebookController.Event_Permissions        -= onPermissions;
+		FacebookController.Event_Friends 	        -= onFriends;
+	}
+	
 
 	/// <summary>
 	/// OnGUI runs several times per frame; Begin and End calls must stay paired on every branch or

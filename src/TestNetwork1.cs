@@ -36,12 +36,17 @@ public class TestNetwork1 : MonoBehaviour {
 		// The server settings object must exist before Init is pressed.
 		_gameServer = new GameServer ();
 		
-		// Subscribed to a static event and never removed, so the handler outlives this object.
+		// Subscribed to a static event, removed when this object is destroyed.
 		NetController.Event_ERROR_VERSION += this.OnVersionServerError;
 		
     	_saveGame = new SaveGame();
 		// Loads saved scores locally and logs levels 1 to 5 when done.
 		_saveGame.LoadLocal(OnSaveGameLoadLocal,true,true,false,false,false,false);
+	}
+	
+	void OnDestroy()
+	{
+		NetController.Event_ERROR_VERSION -= this.OnVersionServerError;
 	}
 	
 	void OnSaveGameLoadLocal()
@@ -128,8 +133,8 @@ public class TestNetwork1 : MonoBehaviour {
 			GUILayout.Space(20);			
 			
 			newGame_player_other_id = Print_GUITextField("Player_other_id: ",newGame_player_other_id); 
-			// int.Parse runs every GUI pass; any non-numeric or empty text in the field throws.
-			newGame_levelId = int.Parse( Print_GUITextField("LevelId: ",newGame_levelId.ToString())); 
+			// Parsed every GUI pass; an empty or non-numeric text reads as 0.
+			int.TryParse( Print_GUITextField("LevelId: ",newGame_levelId.ToString()), out newGame_levelId); 
 			newGame_result = Print_GUITextField("Game Result: ",newGame_result);
 			if (GUILayout.Button("NewGame"))
 			{
@@ -144,9 +149,9 @@ public class TestNetwork1 : MonoBehaviour {
 			
 			GUILayout.Space(20);
 			
-			// Same rule: these fields must hold whole numbers at all times.
-			setGame_id = int.Parse( Print_GUITextField("GameId: ",setGame_id.ToString())); 
-			setGame_level = int.Parse( Print_GUITextField("GameLevel: ",setGame_level.ToString())); 
+			// Same rule for these whole numbers.
+			int.TryParse( Print_GUITextField("GameId: ",setGame_id.ToString()), out setGame_id); 
+			int.TryParse( Print_GUITextField("GameLevel: ",setGame_level.ToString()), out setGame_level); 
 			setGame_result = Print_GUITextField("Game Result: ",setGame_result);
 			// SetGame1 sends id and result; SetGame2 also sends the level.
 			if (GUILayout.Button("SetGame1"))
@@ -174,11 +179,10 @@ public class TestNetwork1 : MonoBehaviour {
 			GUILayout.Space(20);	
 			
 			
-			saveGame_level = int.Parse( Print_GUITextField("Level: ",saveGame_level.ToString())); 
-			// Parsed as int, so a time with decimals throws even though the field is a float.
-			saveGame_time = int.Parse( Print_GUITextField("time: ",saveGame_time.ToString())); 
-			saveGame_points = int.Parse( Print_GUITextField("points: ",saveGame_points.ToString())); 
-			saveGame_stars = int.Parse( Print_GUITextField("stars: ",saveGame_stars.ToString())); 
+			int.TryParse( Print_GUITextField("Level: ",saveGame_level.ToString()), out saveGame_level); 
+			float.TryParse( Print_GUITextField("time: ",saveGame_time.ToString()), out saveGame_time); 
+			int.TryParse( Print_GUITextField("points: ",saveGame_points.ToString()), out saveGame_points); 
+			int.TryParse( Print_GUITextField("stars: ",saveGame_stars.ToString()), out saveGame_stars); 
 			saveGame_result = Print_GUITextField("result: ",saveGame_result);
 			if (GUILayout.Button("SetSaveGame_local"))
 			{

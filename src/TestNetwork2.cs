@@ -54,6 +54,13 @@ public class TestNetwork2 : MonoBehaviour {
         _gameServer.Init(true, null);
     }
 
+    void OnDestroy()
+    {
+        GameServer.Event_NEW_RANDOM_PLAYER_SEEKED -= OnNewRandomPlayerSeeked;
+        GameServer.Event_NEW_GAME_CREATED -= OnNewGameCreated;
+        GameServer.Event_GAME_UPDATED2 -= OnGameUpdate2;
+    }
+
     /// <summary>
     /// Elige un juego disponible para jugar
     /// </summary>
@@ -334,8 +341,9 @@ public class TestNetwork2 : MonoBehaviour {
                 _form_game_result = GUILayout.TextField(_form_game_result, GUILayout.Width(100));
                 GUILayout.EndHorizontal();
 
-                if (GUILayout.Button("SET2")) {
-                    _gameServer.SetGame2(game.id, int.Parse(_form_game_level), _form_game_result);
+                int level;
+                if (GUILayout.Button("SET2") && int.TryParse(_form_game_level, out level)) {
+                    _gameServer.SetGame2(game.id, level, _form_game_result);
                 }
 
                 GUILayout.EndVertical();
@@ -390,15 +398,17 @@ public class TestNetwork2 : MonoBehaviour {
 
 
 
-                if (GUILayout.Button("SET CHALLENGE"))
+                int level;
+                if (GUILayout.Button("SET CHALLENGE") && int.TryParse(_form_game_level, out level))
                 {
-                    _gameServer.NewGame(_randomPlayerId, int.Parse(_form_game_level), _form_game_result);
+                    _gameServer.NewGame(_randomPlayerId, level, _form_game_result);
                 }
 
                 GUILayout.EndVertical();
             }
 
         }
+        GUILayout.EndHorizontal();
     }
 
     /// <summary>

@@ -69,9 +69,7 @@ public class View:MonoBehaviour
 		
 		if (MVC.debug)
 		{
-			// controller.name and model.GetType are read unchecked, so a null argument throws here
-			// when debug is on.
-			Debug.Log("@@@View."+this.name+".Init("+controller.name+","+model.GetType()+")");
+			Debug.Log("@@@View."+this.name+".Init("+(controller == null ? "null" : controller.name)+","+(model == null ? "null" : model.GetType().ToString())+")");
 		}
 		
 		StartView();
@@ -119,6 +117,15 @@ public class View:MonoBehaviour
 	protected virtual void OnHide()
 	{
 		// called when is seted invisible
+	}
+	
+	// A destroyed view stops listening to a model that lives on.
+	void OnDestroy()
+	{
+		if (_model != null)
+		{
+			_model.Event_Changed	-= this.UpdateViewListener;
+		}
 	}
 	
 	// This is an internal method called when the model throw an event. Please do not override this method.

@@ -33,7 +33,7 @@ public class AdBannerTests
 		Engine.Click("Show");
 		string sprite = Sprite();
 		Engine.Send("AddSprite", "OnClick", null);
-		string link = sprite == "physicat" ? "physicatLite" : "coinflip";
+		string link = sprite == "physicat" ? "physicatLite" : sprite == "dice" ? "dicehd.top.free" : "coinflip";
 		Assert.True(Play.Logged("Application.OpenURL market://details?id=com.dalnedex." + link));
 		Assert.False(Panel().enabled);
 	}

@@ -14,5 +14,8 @@ public class Example2Tests
 		Assert.Equal("Button 1", label.text);
 		Engine.Run(1f);
 		Assert.Equal("Button 2", label.text);
+		MVC.Init(GameObject.Find("Some_NGUI_ControllerView").GetComponent<Some_NGUI_ControllerView>(), new Some_Model(), GameObject.Find("Example2").GetComponent<Example2>(), 0.5f);
+		Engine.Run(1f);
+		Assert.Equal("...", label.text);
 	}
 }

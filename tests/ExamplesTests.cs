@@ -26,6 +26,9 @@ public class ExamplesTests
 		Assert.Equal("Button 1", label.text);
 		Engine.Run(1f);
 		Assert.Equal("Button 2", label.text);
+		Object.Destroy(GameObject.Find("Some_NGUI_View"));
+		Engine.Run(1f);
+		Assert.Equal("Button 2", label.text);
 	}
 
 	[Fact]

@@ -121,6 +121,8 @@ public class MenuTests : IDisposable
 			Assert.Equal("stars1", screen.starsSprite.sprite2D.name);
 			Assert.Equal(0f, screen.bestScoreLabel.alpha);
 			Assert.Equal(0f, screen.bestStarsSprite.alpha);
+			Assert.Equal(1f, screen.timeLabel.alpha);
+			Assert.Equal(0f, screen.loadingSprite.alpha);
 
 			Press("LevelBackButton");
 			Tap("Level_2");

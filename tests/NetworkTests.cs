@@ -115,6 +115,7 @@ public class NetworkTests
 			Engine.Type(2, "100");
 			Engine.Click("SET CHALLENGE");
 			Assert.True(Shows("A new Challenge has been send to Guest"));
+			Assert.False(Play.Logged("GUI Error"));
 
 			Menu(p2);
 			Engine.Click("MultiPlayer");
@@ -201,6 +202,8 @@ public class NetworkTests
 				Assert.True(Engine.RunUntil(() => gameServer.isInit, 5));
 				net.CallToServer(new ArrayList { "GetRandPlayer" }, null, r => error = r.error);
 				Assert.True(Engine.RunUntil(() => error == "ERROR no player", 5), error);
+				net.CallToServer(new ArrayList { "NewGame", 1, 3, new string('5', 120) }, null, r => error = r.error);
+				Assert.StartsWith("CALL ERROR ", error);
 				gameServer.GetRandomPlayer();
 				Assert.True(Engine.RunUntil(() => seeked != null, 5));
 				Assert.False(seeked);

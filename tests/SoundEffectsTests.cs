@@ -114,6 +114,14 @@ public class SoundEffectsTests
 		Engine.Run(0.4f);
 		Assert.Equal(0f, music.volume);
 		Assert.False(music.isPlaying);
+		Engine.Send("MusicController", "Play", null);
+		Engine.Run(0.6f);
+		Engine.Send("MusicController", "Stop", null);
+		Engine.Run(0.2f);
+		Engine.Send("MusicController", "Play", null);
+		Engine.Run(0.6f);
+		Assert.True(music.isPlaying);
+		Assert.Equal(1f, music.volume);
 	}
 
 	[Fact]
@@ -170,6 +178,9 @@ public class SoundEffectsTests
 		strip.num = -2;
 		Assert.Equal(-400, texture.pixelInset.y);
 		Assert.Equal(400, texture.pixelInset.height);
+		strip.num = 3;
+		strip.Reset();
+		Assert.Equal(-400, texture.pixelInset.y);
 	}
 
 	[Fact]
@@ -178,6 +189,7 @@ public class SoundEffectsTests
 		Play.Scene("Effects");
 		CameraFade fade = GameObject.Find("CameraFade").GetComponent<CameraFade>();
 		Engine.Run(0.5f);
+		Assert.DoesNotContain(" tiled ", Engine.Screen());
 		Assert.Equal(0.9f, FadeAlpha(), 2);
 		Engine.Run(4.6f);
 		Assert.Equal(0f, FadeAlpha());

@@ -121,9 +121,16 @@ namespace UnityEngine
 			if (go.destroyed) return;
 			if (InScene(go) && go.activeInHierarchy) ActiveChanged(go, false);
 			go.destroyed = true;
+			foreach (Component c in go.components.ToArray()) Destroyed(c);
 			foreach (Transform child in go.transform) DestroyObject(child.gameObject);
 			go.transform.parent = null;
 			_objects.Remove(go);
+		}
+
+		// A component that was awake gets OnDestroy once, as the engine sends it.
+		internal static void Destroyed(Component c)
+		{
+			if (_awoken.Remove(c)) SendMessageTo(c, "OnDestroy");
 		}
 
 		public static GameObject Find(string name)
@@ -368,7 +375,7 @@ namespace UnityEngine
 			{
 				GUILayout.Flush();
 				SendMessageTo(c, "OnGUI");
-				GUILayout.Flush();
+				GUILayout.EndGUI();
 			}
 			_lastGui = new List<string>(gui);
 		}

@@ -14,10 +14,22 @@ namespace UnityEngine
 		public static Color color = Color.white;
 		public static int depth;
 
+		// A texture drawn more than once across the rectangle is told as tiled.
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords)
 		{
-			GUILayout.Add(string.Format(CultureInfo.InvariantCulture, "[{0} alpha {1:F2}]", image == null ? "texture" : image.ToString(), color.a));
+			string tiles = texCoords.width == 1 && texCoords.height == 1 ? string.Empty : string.Format(CultureInfo.InvariantCulture, " tiled {0}x{1}", texCoords.width, texCoords.height);
+			GUILayout.Add(string.Format(CultureInfo.InvariantCulture, "[{0} alpha {1:F2}{2}]", image == null ? "texture" : image.ToString(), color.a, tiles));
 		}
+	}
+
+	// The stand-in sends OnGUI once a frame, as its repaint.
+	public enum EventType { Repaint }
+
+	public class Event
+	{
+		public static readonly Event current = new Event();
+
+		public EventType type { get { return EventType.Repaint; } }
 	}
 
 	public static class GUILayout
@@ -35,6 +47,13 @@ namespace UnityEngine
 		{
 			if (_rows > 0 && _row.Count > 0) Engine.gui.Add(string.Join(" ", _row));
 			_rows = 0;
+		}
+
+		// Ends one OnGUI call; a horizontal group left open is an error, as the engine reports it.
+		internal static void EndGUI()
+		{
+			if (_rows > 0) Debug.LogError("GUI Error: Invalid GUILayout state: a BeginHorizontal has no EndHorizontal");
+			Flush();
 		}
 
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }

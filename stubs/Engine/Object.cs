@@ -85,6 +85,7 @@ namespace UnityEngine
 		internal void RemoveComponent(Component c)
 		{
 			if (c is Behaviour && ((Behaviour)c).enabled && awake && activeInHierarchy) Engine.SendMessageTo(c, "OnDisable");
+			Engine.Destroyed(c);
 			components.Remove(c);
 		}
 
