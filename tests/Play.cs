@@ -17,7 +17,7 @@ public static class Play
 		return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 	}
 
-	// Loads a scene as a fresh run would: the game's static events lose the subscribers of earlier scenes (the game never leaves them).
+	// Loads a scene as a fresh run would: the game's static events lose the subscribers of earlier scenes (GameServer and LevelData never leave theirs).
 	public static void Scene(string name, string prefs = null)
 	{
 		foreach (Type t in typeof(GameManager).Assembly.GetTypes())
