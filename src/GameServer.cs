@@ -347,20 +347,20 @@ public class GameServer : NetServer {
 
             string userName = myInfo[0].ToString();
             string userFacebook = myInfo[1].ToString();
-            int score = int.Parse(myInfo[2].ToString());
-            int progressIndex = int.Parse(myInfo[3].ToString());
-            int rank = int.Parse(myInfo[4].ToString());
-            int rankedOfTheDay = int.Parse(myInfo[5].ToString());
-            string languageStr = myInfo[6].ToString();
+            int totWins = int.Parse(myInfo[2].ToString());
+            int totLoses = int.Parse(myInfo[3].ToString());
+            int totGames = int.Parse(myInfo[4].ToString());
+            int rank = int.Parse(myInfo[5].ToString());
+            string apodo = myInfo[6].ToString();
 
             // ToString never returns null here, so only the empty and "Guest" cases can match;
             // both become "Guest_" plus the local player id.
-            if (languageStr == null || languageStr == string.Empty || languageStr == "Guest")
+            if (apodo == null || apodo == string.Empty || apodo == "Guest")
             {
-                languageStr = "Guest_" + _netPlayer.id;
+                apodo = "Guest_" + _netPlayer.id;
             }
 
-            _netPlayer.Update(userName, userFacebook, score, progressIndex, rank, rankedOfTheDay, languageStr);
+            _netPlayer.Update(userName, userFacebook, totWins, totLoses, totGames, rank, apodo);
             // _isInit is set only after the profile row is parsed; GetBeatList refuses to send
             // while it is false.
             _isInit = true;
@@ -472,34 +472,34 @@ public class GameServer : NetServer {
                 string gamePlayerOtherFacebook = game[2].ToString();
                 int gamePlayerOtherId = int.Parse(game[3].ToString());
                 int gamePlayerOtherRank = int.Parse(game[4].ToString());
-                int gameState = int.Parse(game[5].ToString());
+                int gamePlayerOtherNum = int.Parse(game[5].ToString());
                 int gameTurn = int.Parse(game[6].ToString());
-                int scoreMy = int.Parse(game[7].ToString());
-                int scoreOther = int.Parse(game[8].ToString());
-                string gameTurnType = game[9].ToString();
+                int gameTotWins = int.Parse(game[7].ToString());
+                int gameTotLoses = int.Parse(game[8].ToString());
+                string gameState = game[9].ToString();
                 // DateTime.Parse uses the current culture, so the date text must match the
                 // device's format.
                 DateTime gameDate = DateTime.Parse(game[10].ToString());
                 int gameLevelNum = int.Parse(game[11].ToString());
 
-                // An empty field means no score yet: -1 for both score-0 fields, but 0 for
-                // gameOtherScore1.
-                int gameMyScore0 = -1;
+                // An empty field means no result yet: -1 for both last results, but 0 for
+                // gameLastPlayerWinNum.
+                int gameLastResult1 = -1;
                 if (game[12].ToString() != string.Empty)
                 {
-                    gameMyScore0 = int.Parse(game[12].ToString());
+                    gameLastResult1 = int.Parse(game[12].ToString());
                 }
 
-                int gameOtherScore0 = -1;
+                int gameLastResult2 = -1;
                 if (game[13].ToString() != string.Empty)
                 {
-                    gameOtherScore0 = int.Parse(game[13].ToString());
+                    gameLastResult2 = int.Parse(game[13].ToString());
                 }
 
-                int gameOtherScore1 = 0;
+                int gameLastPlayerWinNum = 0;
                 if (game[14].ToString() != string.Empty)
                 {
-                    gameOtherScore1 = int.Parse(game[14].ToString());
+                    gameLastPlayerWinNum = int.Parse(game[14].ToString());
                 }
 
 
@@ -511,7 +511,7 @@ public class GameServer : NetServer {
                 }
                 // Dictionary.Add throws on a duplicate gameId, which would stop the loop with
                 // _isGamesLoading still true.
-                _netGames.Add(gameId, new NetGame(gameId, gameState, gamePlayerOtherId, gameTurn, scoreMy, scoreOther, gameTurnType, gameDate, gameLevelNum, gameMyScore0, gameOtherScore0, gameOtherScore1));
+                _netGames.Add(gameId, new NetGame(gameId, gamePlayerOtherNum, gamePlayerOtherId, gameTurn, gameTotWins, gameTotLoses, gameState, gameDate, gameLevelNum, gameLastResult1, gameLastResult2, gameLastPlayerWinNum));
             }
             _isGamesLoaded = true;
         }
@@ -548,30 +548,30 @@ public class GameServer : NetServer {
             ArrayList gameInfo = (ArrayList)mData[0];
 
             gameId = int.Parse(gameInfo[0].ToString());
-            int gameTurn = int.Parse(gameInfo[1].ToString());
-            int score = int.Parse(gameInfo[2].ToString());
-            int rank = int.Parse(gameInfo[3].ToString());
-            int progressIndex = int.Parse(gameInfo[4].ToString());
-            int rankedOfTheDay = int.Parse(gameInfo[5].ToString());
-            int playerOtherScore = int.Parse(gameInfo[6].ToString());
-            int playerOtherScore0 = int.Parse(gameInfo[7].ToString());
-            int playerOtherScore1 = int.Parse(gameInfo[8].ToString());
-            int gameState = int.Parse(gameInfo[9].ToString());
-            int playerOtherId = int.Parse(gameInfo[10].ToString());
-            int playerOtherRank = int.Parse(gameInfo[11].ToString());
-            int gameLevelNum = int.Parse(gameInfo[12].ToString());
+            int rank = int.Parse(gameInfo[1].ToString());
+            int playerOtherRank = int.Parse(gameInfo[2].ToString());
+            int totWins = int.Parse(gameInfo[3].ToString());
+            int totLoses = int.Parse(gameInfo[4].ToString());
+            int playerOtherTotWins = int.Parse(gameInfo[5].ToString());
+            int playerOtherTotLoses = int.Parse(gameInfo[6].ToString());
+            int gameTurn = int.Parse(gameInfo[7].ToString());
+            int gamePlayerWinNum = int.Parse(gameInfo[8].ToString());
+            int gameTotWins1 = int.Parse(gameInfo[9].ToString());
+            int gameTotWins2 = int.Parse(gameInfo[10].ToString());
+            int gameResult1 = int.Parse(gameInfo[11].ToString());
+            int gameResult2 = int.Parse(gameInfo[12].ToString());
             DateTime gameDate = DateTime.Parse(gameInfo[13].ToString());
-            int gameScore = int.Parse(gameInfo[14].ToString());
-            string gameTurnType = gameInfo[15].ToString();
+            int gameLevelNum = int.Parse(gameInfo[14].ToString());
+            string gameState = gameInfo[15].ToString();
 
             // Both lookups throw KeyNotFoundException if the game or its opponent is not in the
             // local lists, so LoadGames or NewGame must have filled them first; a throw here
             // leaves _isGameUpdating true and no update event fires.
             NetGame netGame = _netGames[gameId];
             NetPlayer otherPlayer = _netPlayers[netGame.playerOtherId];
-            _netPlayer.Update(gameTurn, rank, progressIndex);
-            otherPlayer.Update(score, rankedOfTheDay, playerOtherScore);
-            _netGames[gameId].Update(playerOtherScore0, gameState, playerOtherId, playerOtherRank, gameLevelNum, playerOtherScore1, gameDate, gameScore, gameTurnType);
+            _netPlayer.Update(rank, totWins, totLoses);
+            otherPlayer.Update(playerOtherRank, playerOtherTotWins, playerOtherTotLoses);
+            _netGames[gameId].Update(gameTurn, gameTotWins1, gameTotWins2, gameResult1, gameResult2, gamePlayerWinNum, gameDate, gameLevelNum, gameState);
         }
 
         // The flag is cleared and the event raised on both success and error; gameId stays 0 when
@@ -688,8 +688,8 @@ public class GameServer : NetServer {
                     _netPlayers[playerOtherId].Update(playerOtherNameStr, playerOtherFacebookStr, playerOtherRank);
                 }
 
-                // A new game starts with state 2, turn 2, both scores 0 and -1 for every per-round
-                // score, which matches the "no score" value LoadGames uses for empty fields.
+                // A new game starts with the opponent as player 2, turn 2, no wins and -1 for both
+                // last results and the winner; LoadGames uses -1 for an empty last result.
                 _netGames.Add(gameId, new NetGame(gameId, 2, playerOtherId, 2, 0, 0, gameState, gameDate, levelNum, -1, -1, -1));
             }
 
