@@ -335,7 +335,7 @@ public class NetController : MonoBehaviour
 		}
 
 
-		string[] args 		= msgCall.Split ( '|' );
+		string[] args 		= msgCall.Split ( PARAMSPACE );
 		if ( args.Length < 5)
 		{
 			NetResult nr 	= new NetResult(netCall);
@@ -357,7 +357,7 @@ public class NetController : MonoBehaviour
 		{
 			_msgM 			+= args [ ii ];
 			if ( ii + 1 < args.Length )
-				_msgM 		+= "|";
+				_msgM 		+= PARAMSPACE;
 		}
 		_userId 			= userId;
 #if UNITY_WEBPLAYER || UNITY_WEBGL || UNITY_ANDROID
@@ -431,7 +431,7 @@ public class NetController : MonoBehaviour
 			Debug.Log ( "     MensajeDelServidor = \"" + msgCall + "\"" );
 		}
 
-		string[] args 		= msgCall.Split ( '|' );
+		string[] args 		= msgCall.Split ( PARAMSPACE );
 		if ( args.Length < 5)
 		{
 			NetResult nrERR 		= new NetResult(netCall);
@@ -456,7 +456,7 @@ public class NetController : MonoBehaviour
 		{
 			_msgM 			+= args [ ii ];
 			if ( ii + 1 < args.Length )
-				_msgM 		+= "|";
+				_msgM 		+= PARAMSPACE;
 		}
 		_userId 			= userId;
 #if UNITY_WEBPLAYER || UNITY_WEBGL || UNITY_ANDROID
@@ -482,16 +482,16 @@ public class NetController : MonoBehaviour
 		}
 		
 		NetResult nr 			= new NetResult(netCall);
-		string[] msgMData 		= msgDencrypted.Split(VALUESPACE);
+		string[] msgCData 		= msgDencrypted.Split(VALUESPACE);
 		string[] msgMDataM		= _msgM.Split(VALUESPACE);
 		if (debug)
 			Debug.Log("@@@@@@@@@@ msgMData:"+msgMDataM);
-		int totParamsMData		= msgMData.Length;
+		int totParamsC			= msgCData.Length;
 		int totParamsM			= msgMDataM.Length;
 		if (debug)
 			Debug.Log("@@@@@@@@@@ totParamsM:"+totParamsM);
 		ArrayList cData 		= new ArrayList();
-		foreach (string param in msgMData)
+		foreach (string param in msgCData)
 			cData.Add(param);
 		
 		ArrayList mData 		= new ArrayList();
