@@ -36,7 +36,7 @@ public class Menu_Play : NGUI_ControllerView {
 	private void CreateLevelItems () {
 		float newPosY = 0f;
 		_levelItems = new List<LevelItem> ();
-		for (int i = 1; i <= 5; i++) {
+		for (int i = 1; i <= SaveGame.TOT_LEVELS; i++) {
 			Vector3 pos = new Vector3 (0f, newPosY, 0f);
 			Transform newLevelItem = Instantiate (levelItem, pos, Quaternion.identity) as Transform;
 			LevelData level = GameManager.getInstance ().gameData.GetLevelData (i);

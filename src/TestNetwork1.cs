@@ -52,7 +52,7 @@ public class TestNetwork1 : MonoBehaviour {
 	void OnSaveGameLoadLocal()
 	{
 		UnityEngine.Debug.Log("@@@ OnSaveGameLoadLocal");
-		for (int level=1;level<=5;level++)
+		for (int level=1;level<=SaveGame.TOT_LEVELS;level++)
 		{
 				UnityEngine.Debug.Log("  - savegame.Level:"+level+ " points:"+_saveGame.GetPoints(level) + " date:"+_saveGame.GetDate(level).ToString());	
 		}

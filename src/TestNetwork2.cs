@@ -148,8 +148,7 @@ public class TestNetwork2 : MonoBehaviour {
     {
         GUILayout.Label("SINGLE PLAYER");
 
-        // Only levels 1 to 5 are listed, regardless of how many the save holds.
-        for (int i = 1; i <= 5; i++) {
+        for (int i = 1; i <= SaveGame.TOT_LEVELS; i++) {
             GUILayout.Label("Level "+i 
                 +"  date:"+_saveGame.GetDate(i)
                 +" points:"+_saveGame.GetPoints(i)
