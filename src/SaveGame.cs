@@ -264,10 +264,10 @@ public class SaveGame : Model
             {
                 if (PlayerPrefs.HasKey(Key_SaveGame_Time + i))
                 {
-                    string savedEncPoint = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Time + i));
-                    if (savedEncPoint != null)
+                    string savedEncTime = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Time + i));
+                    if (savedEncTime != null)
                     {
-                        value = float.Parse(savedEncPoint);
+                        value = float.Parse(savedEncTime);
                     }
                 }
             }
@@ -285,10 +285,10 @@ public class SaveGame : Model
             {
                 if (PlayerPrefs.HasKey(Key_SaveGame_Stars + i))
                 {
-                    string savedEncPoint = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Stars + i));
-                    if (savedEncPoint != null)
+                    string savedEncStars = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Stars + i));
+                    if (savedEncStars != null)
                     {
-                        value = int.Parse(savedEncPoint);
+                        value = int.Parse(savedEncStars);
                     }
                 }
             }
@@ -306,10 +306,10 @@ public class SaveGame : Model
             {
                 if (PlayerPrefs.HasKey(Key_SaveGame_Result + i))
                 {
-                    string savedEncTotalTime = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Result + i));
-                    if (savedEncTotalTime != null)
+                    string savedEncResult = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Result + i));
+                    if (savedEncResult != null)
                     {
-                        value = savedEncTotalTime;
+                        value = savedEncResult;
                     }
                 }
             }
@@ -327,10 +327,10 @@ public class SaveGame : Model
             {
                 if (PlayerPrefs.HasKey(Key_SaveGame_Date + i))
                 {
-                    string savedEncTotalTime = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Date + i));
-                    if (savedEncTotalTime != null)
+                    string savedEncDate = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Date + i));
+                    if (savedEncDate != null)
                     {
-                        value = DateTime.Parse(savedEncTotalTime);
+                        value = DateTime.Parse(savedEncDate);
                     }
                 }
             }
@@ -349,10 +349,10 @@ public class SaveGame : Model
             {
                 if (PlayerPrefs.HasKey(Key_SaveGame_Top + i))
                 {
-                    string savedEncPoint = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Top + i));
-                    if (savedEncPoint != null)
+                    string savedEncTop = Decrypt(PlayerPrefs.GetString(Key_SaveGame_Top + i));
+                    if (savedEncTop != null)
                     {
-                        value = int.Parse(savedEncPoint);
+                        value = int.Parse(savedEncTop);
                     }
                 }
             }
