@@ -58,19 +58,20 @@ public class Sound2DController : MonoBehaviour
 		if (found == true) {
 			
 			int size = ImateAux.Length;
-			float num = UnityEngine.Random.value;
-			// Rounding num*(size-1) makes the end indices half as likely as the middle ones; with
-			// 3 matches, index 0 is chosen for num < 0.25 and index 2 for num >= 0.75.
-			int indexchanel = Mathf.RoundToInt(num*(size-1));
+			float randomValue = UnityEngine.Random.value;
+			// Rounding randomValue*(size-1) makes the end indices half as likely as the middle
+			// ones; with 3 matches, index 0 is chosen for randomValue < 0.25 and index 2 for
+			// randomValue >= 0.75.
+			int index = Mathf.RoundToInt(randomValue*(size-1));
 			
 			
 			if (in_delay > 0) {
 				
-				StartCoroutine(PlaySoundCoroutine (ImateAux[indexchanel],in_delay));
+				StartCoroutine(PlaySoundCoroutine (ImateAux[index],in_delay));
 				
 			}else{
 				
-				Play (ImateAux[indexchanel]);
+				Play (ImateAux[index]);
 				
 			}
 			
@@ -116,17 +117,17 @@ public class Sound2DController : MonoBehaviour
 		if (found == true) {
 			
 			int size = ImateAux.Length;
-			float num = UnityEngine.Random.value;
-			int indexchanel = Mathf.RoundToInt(num*(size-1));
+			float randomValue = UnityEngine.Random.value;
+			int index = Mathf.RoundToInt(randomValue*(size-1));
 			
 			
-			if (audios[ImateAux[indexchanel]].delay > 0) {
+			if (audios[ImateAux[index]].delay > 0) {
 				
-				StartCoroutine(PlaySoundCoroutine (ImateAux[indexchanel]));
+				StartCoroutine(PlaySoundCoroutine (ImateAux[index]));
 				
 			}else{
 			
-				Play (ImateAux[indexchanel]);
+				Play (ImateAux[index]);
 			
 			}
 			

@@ -68,8 +68,8 @@ public class SoundController : MonoBehaviour
 		if (found == true) {
 			
 			int size = ImateAux.Length;
-			float num = UnityEngine.Random.value;
-			int index = Mathf.RoundToInt(num*(size-1));
+			float randomValue = UnityEngine.Random.value;
+			int index = Mathf.RoundToInt(randomValue*(size-1));
 			
 			indexPlaying = ImateAux[index];
 			
