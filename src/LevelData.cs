@@ -377,12 +377,12 @@ public class LevelData : Model {
 
 	private void OnLoadFacebook (ArrayList mData) {
 		Debug.LogError ("!!!!!! LevelData(" + _num + "):OnLoadFacebook " + mData);
-		ArrayList saveGame = (ArrayList)mData [0];
-		int totalAmigosAfectados = int.Parse (saveGame [0].ToString ());
+		ArrayList facebookInfo = (ArrayList)mData [0];
+		int totalAmigosAfectados = int.Parse (facebookInfo [0].ToString ());
 		Debug.LogError ("Total amigos afectados " + totalAmigosAfectados);
-		int _loadMaxPoints = 150;
+		int loadMaxPoints = 150;
 		if (bestScore > 150) {
-			_loadMaxPoints = bestScore;
+			loadMaxPoints = bestScore;
 		}
 	}
 
@@ -391,10 +391,10 @@ public class LevelData : Model {
 	/// top.
 	/// </summary>
 	private void OnLoadBeatList (ArrayList mData) {
-		ArrayList saveGame = (ArrayList)mData [0];
-		int numLevel = int.Parse (saveGame [0].ToString ());
+		ArrayList levelInfo = (ArrayList)mData [0];
+		int numLevel = int.Parse (levelInfo [0].ToString ());
 		if (numLevel == _num) {
-			_date = DateTime.Parse (saveGame [1].ToString ());
+			_date = DateTime.Parse (levelInfo [1].ToString ());
 			DateTime limitTime = new DateTime (_date.Year, _date.Month, _date.Day, 23, 59, 59);
 			_timeToEndChallengue = limitTime - _date;
 			_cTime = Time.time;
