@@ -496,7 +496,7 @@ public class TestNetwork1 : MonoBehaviour {
 	
 	private void ResultSet2GameCall(NetResult netResult)
     {
-		UnityEngine.Debug.Log("@@@Resu2tSet1GameCall idCall:" + netResult.idCall + " userId:" + netResult.userId);
+		UnityEngine.Debug.Log("@@@ResultSet2GameCall idCall:" + netResult.idCall + " userId:" + netResult.userId);
         
 	    if(netResult.error != null)
 	    {   
